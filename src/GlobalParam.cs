@@ -1,0 +1,5 @@
+namespace ASP {
+    // The application class; Global.asax inherits it.
+    public class GlobalParam : System.Web.HttpApplication {
+    }
+}
