@@ -108,10 +108,10 @@ public class MemberSetFrontFeatureTests : IDisposable {
 
     [Fact]
     public void SubmitSavesAllSevenChoices() {
-        SaveRow(0, 0, 0, 1, 1, 0, 0);
-        string[] changed = { "optActivateMember", "optReNewYes", "optCancelActivateMemberYes", "optEditMemberInfoNo", "optEditExpireNo", "optRetrieveUDDYes", "optRetrieveHistoryChangeYes" };
-        string html = Body(PostBack(SignIn(1), "cmdSubmit=Submit Changes", "AddNewOrActivate=optActivateMember", "ReNew=optReNewYes", "CancelActivate=optCancelActivateMemberYes",
-            "EditMemberInfo=optEditMemberInfoNo", "EditExpire=optEditExpireNo", "RetrieveUDD=optRetrieveUDDYes", "RetrieveHistoryChange=optRetrieveHistoryChangeYes"));
+        SaveRow(0, 1, 0, 1, 0, 1, 0);
+        string[] changed = { "optActivateMember", "optReNewYes", "optCancelActivateMemberNo", "optEditMemberInfoNo", "optEditExpireYes", "optRetrieveUDDNo", "optRetrieveHistoryChangeYes" };
+        string html = Body(PostBack(SignIn(1), "cmdSubmit=Submit Changes", "AddNewOrActivate=optActivateMember", "ReNew=optReNewYes", "CancelActivate=optCancelActivateMemberNo",
+            "EditMemberInfo=optEditMemberInfoNo", "EditExpire=optEditExpireYes", "RetrieveUDD=optRetrieveUDDNo", "RetrieveHistoryChange=optRetrieveHistoryChangeYes"));
         Assert.Matches("<div id=\"dvUpdateText\">Updated [^<]*\\d\\d:\\d\\d:\\d\\d<hr", html);
         Assert.Equal(changed, Checked(SignIn(1)));
     }
@@ -139,10 +139,10 @@ public class MemberSetFrontFeatureTests : IDisposable {
         string html = SignIn(1);
         Assert.Equal(new[] { "optAddNewMember", "optReNewNo", "optCancelActivateMemberNo", "optEditMemberInfoYes", "optEditExpireYes", "optRetrieveUDDNo", "optRetrieveHistoryChangeNo" }, Checked(html));
         html = Body(PostBack(html, "cmdSubmit=Submit Changes", "ReNew=optReNewYes"));
-        Body(PostBack(html, "cmdSubmit=Submit Changes", "CancelActivate=optCancelActivateMemberYes"));
+        Body(PostBack(html, "cmdSubmit=Submit Changes", "ReNew=optReNewNo", "CancelActivate=optCancelActivateMemberYes"));
         DataTable saved = BackOfficeSettingSQL.BackOfficeSettingSQL.GetMemberFrontFeature(dbUtil, objCnn);
         Assert.Equal(1, saved.Rows.Count);
-        Assert.Equal(new object[] { 0, 1, 1, 1, 1, 0, 0 }, saved.Rows[0].ItemArray);
+        Assert.Equal(new object[] { 0, 0, 1, 1, 1, 0, 0 }, saved.Rows[0].ItemArray);
     }
 
     [Fact]
