@@ -37,6 +37,5 @@ setsid fastcgi-mono-server4 /applications=/:"$root"/ /socket=tcp:127.0.0.1:9000 
 echo $! > "$var/fastcgi.pid"
 nginx -p "$root/" -c "$root/nginx.conf"
 
-address="http://127.0.0.1:8080/stubs/Login.aspx?StaffID=1"
 timeout 180 bash -c "until curl -sf -o /dev/null http://127.0.0.1:8080/Preferences/MemberSetFrontFeature.aspx; do sleep 1; done"
-echo "Open $address"
+echo "Open http://127.0.0.1:8080/stubs/Login.aspx?StaffID=1"
