@@ -472,6 +472,8 @@ public class Preferences_MemberSetFrontFeature : System.Web.UI.Page, System.Web.
                 }
             }
             catch ( Exception ex) {
+                dvErrorMsg.InnerHtml = ex.ToString();
+                cmdSubmit.Enabled = false;
             }
         }
         else {

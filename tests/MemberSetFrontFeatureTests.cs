@@ -70,6 +70,15 @@ public class MemberSetFrontFeatureTests : IDisposable {
         Assert.Equal(new[] { "optActivateMember", "optReNewYes", "optCancelActivateMemberYes", "optEditMemberInfoNo", "optEditExpireNo", "optRetrieveUDDYes", "optRetrieveHistoryChangeYes" }, Checked(html));
         Assert.Contains("id=\"trRetrieveFromHQ_UDD\"", html);
         Assert.Contains("id=\"trRetrieveFromHQ_HistoryChange\"", html);
+        dbUtil.ExecuteStatement("RENAME TABLE memberfrontfeature TO memberfrontfeature_off", objCnn);
+        try {
+            html = SignIn(1);
+        }
+        finally {
+            dbUtil.ExecuteStatement("RENAME TABLE memberfrontfeature_off TO memberfrontfeature", objCnn);
+        }
+        Assert.Matches("<div id=\"dvErrorMsg\">[^<]*memberfrontfeature", html);
+        Assert.False(Enabled(html, "cmdSubmit"));
     }
 
     [Fact]
