@@ -533,8 +533,8 @@ public class Preferences_MemberSetFrontFeature : System.Web.UI.Page, System.Web.
         cmdSubmit.Text = POSBackOfficeReport.BackOfficeReport.GetLanguageText(dtLangData, 16, strLangColumnName, "Submit Changes");
     }
     private void RefreshMemberSetFrontFeature() {
-        DataTable dtCurrentStock;
-        dtCurrentStock = BackOfficeSettingSQL.BackOfficeSettingSQL.GetMemberFrontFeature(dbUtil, objCnn);
+        DataTable dtMemberFrontFeature;
+        dtMemberFrontFeature = BackOfficeSettingSQL.BackOfficeSettingSQL.GetMemberFrontFeature(dbUtil, objCnn);
         if ((staffID == 1)) {
             trRetrieveFromHQ_UDD.Visible = true;
             trRetrieveFromHQ_HistoryChange.Visible = true;
@@ -561,8 +561,8 @@ public class Preferences_MemberSetFrontFeature : System.Web.UI.Page, System.Web.
         optRetrieveUDDNo.Checked = true;
         optRetrieveHistoryChangeYes.Checked = false;
         optRetrieveHistoryChangeNo.Checked = true;
-        if ((dtCurrentStock.Rows.Count != 0)) {
-            if (Operators.ConditionalCompareObjectEqual(dtCurrentStock.Rows[0]["AddNewOrActivatedMember"], 0, false)) {
+        if ((dtMemberFrontFeature.Rows.Count != 0)) {
+            if (Operators.ConditionalCompareObjectEqual(dtMemberFrontFeature.Rows[0]["AddNewOrActivatedMember"], 0, false)) {
                 optAddNewMember.Checked = true;
                 cmdNewMemberExpireSetting.Enabled = true;
                 optActivateMember.Checked = false;
@@ -574,7 +574,7 @@ public class Preferences_MemberSetFrontFeature : System.Web.UI.Page, System.Web.
                 optActivateMember.Checked = true;
                 cmdActivateMemberExpireSetting.Enabled = true;
             }
-            if (Operators.ConditionalCompareObjectEqual(dtCurrentStock.Rows[0]["ReNewMember"], 0, false)) {
+            if (Operators.ConditionalCompareObjectEqual(dtMemberFrontFeature.Rows[0]["ReNewMember"], 0, false)) {
                 optReNewYes.Checked = false;
                 cmdReNewMemberExpireSetting.Enabled = false;
                 optReNewNo.Checked = true;
@@ -584,7 +584,7 @@ public class Preferences_MemberSetFrontFeature : System.Web.UI.Page, System.Web.
                 cmdReNewMemberExpireSetting.Enabled = true;
                 optReNewNo.Checked = false;
             }
-            if (Operators.ConditionalCompareObjectEqual(dtCurrentStock.Rows[0]["CancelActivateMember"], 0, false)) {
+            if (Operators.ConditionalCompareObjectEqual(dtMemberFrontFeature.Rows[0]["CancelActivateMember"], 0, false)) {
                 optCancelActivateMemberYes.Checked = false;
                 optCancelActivateMemberNo.Checked = true;
             }
@@ -592,7 +592,7 @@ public class Preferences_MemberSetFrontFeature : System.Web.UI.Page, System.Web.
                 optCancelActivateMemberYes.Checked = true;
                 optCancelActivateMemberNo.Checked = false;
             }
-            if (Operators.ConditionalCompareObjectEqual(dtCurrentStock.Rows[0]["CanEditMember"], 0, false)) {
+            if (Operators.ConditionalCompareObjectEqual(dtMemberFrontFeature.Rows[0]["CanEditMember"], 0, false)) {
                 optEditMemberInfoYes.Checked = false;
                 optEditMemberInfoNo.Checked = true;
             }
@@ -600,7 +600,7 @@ public class Preferences_MemberSetFrontFeature : System.Web.UI.Page, System.Web.
                 optEditMemberInfoYes.Checked = true;
                 optEditMemberInfoNo.Checked = false;
             }
-            if (Operators.ConditionalCompareObjectEqual(dtCurrentStock.Rows[0]["AllowEditExpireDate"], 0, false)) {
+            if (Operators.ConditionalCompareObjectEqual(dtMemberFrontFeature.Rows[0]["AllowEditExpireDate"], 0, false)) {
                 optEditExpireYes.Checked = false;
                 optEditExpireNo.Checked = true;
             }
@@ -608,7 +608,7 @@ public class Preferences_MemberSetFrontFeature : System.Web.UI.Page, System.Web.
                 optEditExpireYes.Checked = true;
                 optEditExpireNo.Checked = false;
             }
-            if (Operators.ConditionalCompareObjectEqual(dtCurrentStock.Rows[0]["RetrieveFromHQ_UDD"], 0, false)) {
+            if (Operators.ConditionalCompareObjectEqual(dtMemberFrontFeature.Rows[0]["RetrieveFromHQ_UDD"], 0, false)) {
                 optRetrieveUDDYes.Checked = false;
                 optRetrieveUDDNo.Checked = true;
             }
@@ -616,7 +616,7 @@ public class Preferences_MemberSetFrontFeature : System.Web.UI.Page, System.Web.
                 optRetrieveUDDYes.Checked = true;
                 optRetrieveUDDNo.Checked = false;
             }
-            if (Operators.ConditionalCompareObjectEqual(dtCurrentStock.Rows[0]["RetrieveFromHQ_HistoryChangeMember"], 0, false)) {
+            if (Operators.ConditionalCompareObjectEqual(dtMemberFrontFeature.Rows[0]["RetrieveFromHQ_HistoryChangeMember"], 0, false)) {
                 optRetrieveHistoryChangeYes.Checked = false;
                 optRetrieveHistoryChangeNo.Checked = true;
             }
