@@ -635,7 +635,7 @@ public class Preferences_MemberSetFrontFeature : System.Web.UI.Page, System.Web.
         int retrieveHQ_UDD;
         int retrieveHQ_HistoryChange;
 
-        DateTime strDate;
+        DateTime updatedDate;
         if (!HasPageAccess()) {
             return;
         }
@@ -691,9 +691,9 @@ public class Preferences_MemberSetFrontFeature : System.Web.UI.Page, System.Web.
             dvErrorMsg.InnerHtml = ex.ToString();
             return;
         }
-        strDate = POSDBSQLFront.POSUtilSQL.GetServerCurrentDateTime(dbUtil, objCnn);
+        updatedDate = POSDBSQLFront.POSUtilSQL.GetServerCurrentDateTime(dbUtil, objCnn);
         dvUpdateText.InnerHtml = ("Updated " 
-                    + (strDate.ToString("F") + "<hr size=\"0\">"));
+                    + (updatedDate.ToString("F") + "<hr size=\"0\">"));
     }
     protected void optAddNewMember_CheckedChanged(object sender, System.EventArgs e) {
         if (optAddNewMember.Checked) {
