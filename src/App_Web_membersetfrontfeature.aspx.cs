@@ -716,13 +716,13 @@ public class Preferences_MemberSetFrontFeature : System.Web.UI.Page, System.Web.
         }
     }
     protected void cmdNewMemberExpireSetting_Click(object sender, System.EventArgs e) {
-        Response.Redirect(("MemberSetFrontExpiration_Edit.aspx?SettingFor=" + Conversions.ToString(1)));
+        Response.Redirect("MemberSetFrontExpiration_Edit.aspx?SettingFor=1");
     }
     protected void cmdActivateMemberExpireSetting_Click(object sender, System.EventArgs e) {
-        Response.Redirect(("MemberSetFrontExpiration_Edit.aspx?SettingFor=" + Conversions.ToString(2)));
+        Response.Redirect("MemberSetFrontExpiration_Edit.aspx?SettingFor=2");
     }
     protected void cmdReNewMemberExpireSetting_Click(object sender, System.EventArgs e) {
-        Response.Redirect(("MemberSetFrontExpiration_Edit.aspx?SettingFor=" + Conversions.ToString(3)));
+        Response.Redirect("MemberSetFrontExpiration_Edit.aspx?SettingFor=3");
     }
     protected void optReNewYes_CheckedChanged(object sender, System.EventArgs e) {
         if (optReNewYes.Checked) {
